@@ -57,7 +57,7 @@ namespace EyeMoTMouse
                 From = 0.0,
                 To = 1.0,
                 Duration = TimeSpan.FromSeconds(0.3),
-                FillBehavior = FillBehavior.Stop
+                FillBehavior = FillBehavior.HoldEnd
             };
 
             var opacityAnimationOut = new DoubleAnimation
