@@ -73,7 +73,7 @@ namespace EyeMoTMouse
             this.RenderTransform = rotation;
 
             Random random = new();
-            double ROT_DEG = SIGN[random.Next(2)] * 360;
+            double ROT_DEG = SIGN[random.Next(SIGN.Length)] * 360;
             DoubleAnimation rotateAnimation = new()
             {
                 From = 0,
